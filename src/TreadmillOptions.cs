@@ -121,10 +121,7 @@ namespace XDOP.schemas_galdevia_org.service
 
         private void MyLoadServiceCallback(string serviceId, bool startLoading)
         {
-            // Reads the field once for the check and again for the call, so an unsubscribe on
-            // another thread between the two can leave it null.
-            if (_serviceLoading != null)
-                _serviceLoading(serviceId, startLoading);
+            _serviceLoading?.Invoke(serviceId, startLoading);
         }
         #region variables
 
@@ -201,10 +198,14 @@ namespace XDOP.schemas_galdevia_org.service
                 return false;
             
             string serviceIDWithoutMinorVersion = serviceType.Substring(0, LastDoublePoint);
-            // Only the prefix before the last colon is compared, so the minor version in
-            // serviceType is ignored: ":2" matches a device reporting ":1". StartsWith also
-            // accepts any device type that merely begins with that prefix.
-            return MyService.ServiceTypeIdentifier.StartsWith(serviceIDWithoutMinorVersion);
+            // The part before the last colon must match the device's exactly, and the given
+            // version must be a number no higher than the device's: ":1" matches a device
+            // reporting ":3", ":2" does not match one reporting ":1".
+            int DeviceLastDoublePoint = MyService.ServiceTypeIdentifier.LastIndexOf(":");
+            int GivenVersion;
+            return MyService.ServiceTypeIdentifier.Substring(0, DeviceLastDoublePoint).Equals(serviceIDWithoutMinorVersion)
+                && Int32.TryParse(serviceType.Substring(LastDoublePoint+1), out GivenVersion)
+                && GivenVersion <= Int32.Parse(MyService.ServiceTypeIdentifier.Substring(DeviceLastDoublePoint+1));
         }
     
         /// <summary>

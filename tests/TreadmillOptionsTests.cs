@@ -32,6 +32,17 @@ namespace TreadmillOptionsTests
         }
 
         [Fact]
+        public void IsServiceOfTypeNeedsSameTypeAndNoHigherVersion()
+        {
+            TreadmillOptions options = new TreadmillOptions(new TreadmillDevice(Type + "3", "1.0"));
+
+            Assert.True(options.IsServiceOfType(Type + "3"));
+            Assert.True(options.IsServiceOfType(Type + "1"));
+            foreach (string serviceType in new[] { Type + "4", "urn:schemas-galdevia-org:service:Treadmill:1", Type + "x", "", "TreadmillOptions" })
+                Assert.False(options.IsServiceOfType(serviceType), serviceType);
+        }
+
+        [Fact]
         public void LoadServiceSendsStartAndFinishNotices()
         {
             TreadmillDevice device = new TreadmillDevice(Type + "1", "1.0");

@@ -193,19 +193,19 @@ namespace XDOP.schemas_galdevia_org.service
             if(serviceType.Length<=0)
                 return false;
             
-            int LastDoublePoint = serviceType.LastIndexOf(":");
-            if(LastDoublePoint<0)
+            int LastColon = serviceType.LastIndexOf(":");
+            if(LastColon<0)
                 return false;
             
-            string serviceIDWithoutMinorVersion = serviceType.Substring(0, LastDoublePoint);
+            string serviceIDWithoutMinorVersion = serviceType.Substring(0, LastColon);
             // The part before the last colon must match the device's exactly, and the given
             // version must be a number no higher than the device's: ":1" matches a device
             // reporting ":3", ":2" does not match one reporting ":1".
-            int DeviceLastDoublePoint = MyService.ServiceTypeIdentifier.LastIndexOf(":");
+            int DeviceLastColon = MyService.ServiceTypeIdentifier.LastIndexOf(":");
             int GivenVersion;
-            return MyService.ServiceTypeIdentifier.Substring(0, DeviceLastDoublePoint).Equals(serviceIDWithoutMinorVersion)
-                && Int32.TryParse(serviceType.Substring(LastDoublePoint+1), out GivenVersion)
-                && GivenVersion <= Int32.Parse(MyService.ServiceTypeIdentifier.Substring(DeviceLastDoublePoint+1));
+            return MyService.ServiceTypeIdentifier.Substring(0, DeviceLastColon).Equals(serviceIDWithoutMinorVersion)
+                && Int32.TryParse(serviceType.Substring(LastColon+1), out GivenVersion)
+                && GivenVersion <= Int32.Parse(MyService.ServiceTypeIdentifier.Substring(DeviceLastColon+1));
         }
     
         /// <summary>

@@ -270,7 +270,7 @@ namespace XDOP.schemas_galdevia_org.service
             inParams.Add("number", number);
             inParams.Add("index", index);
             
-			object retVal = MyService.InvokeAction("GetListEntry", inParams, ref outParams);
+			MyService.InvokeAction("GetListEntry", inParams, ref outParams);
 
             if (!outParams.ContainsKey("value"))
                 throw new Exception("An out argument couldn't be mapped, action was: GetListEntry, Argument: _value");            
@@ -298,7 +298,7 @@ namespace XDOP.schemas_galdevia_org.service
             inParams.Add("level", level);
             inParams.Add("number", number);
             
-			object retVal = MyService.InvokeAction("GetListSize", inParams, ref outParams);
+			MyService.InvokeAction("GetListSize", inParams, ref outParams);
 
             if (!outParams.ContainsKey("size"))
                 throw new Exception("An out argument couldn't be mapped, action was: GetListSize, Argument: size");            
@@ -330,7 +330,7 @@ namespace XDOP.schemas_galdevia_org.service
             inParams.Add("level", level);
             inParams.Add("number", number);
             
-			object retVal = MyService.InvokeAction("GetOption", inParams, ref outParams);
+			MyService.InvokeAction("GetOption", inParams, ref outParams);
 
             // Each out argument is checked and assigned in turn, so if a later one is missing the
             // earlier ref parameters have already been overwritten when the exception is thrown.
@@ -395,7 +395,7 @@ namespace XDOP.schemas_galdevia_org.service
             
 			// No out arguments are read, so any reply content from the device is discarded and
 			// only an exception from InvokeAction signals failure.
-			object retVal = MyService.InvokeAction("SetOption", inParams, ref outParams);
+			MyService.InvokeAction("SetOption", inParams, ref outParams);
 
             
         }
